@@ -1,0 +1,8 @@
+namespace SequenceZero {
+	static class Program {
+		static void Main() {
+			using (var game = new SequenceZeroGame())
+				game.Run();
+		}
+	}
+}
