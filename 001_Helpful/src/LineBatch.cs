@@ -80,6 +80,9 @@ namespace Helpful
 
 			indexBuffer.Dispose();
 			indexBuffer = null;
+
+			effect.Dispose();
+			effect = null;
 		}
 
 		private int vertexBufferPosition;
