@@ -10,9 +10,9 @@ public class HelpfulTests
 	{
 		Assert.Equal(Color.White, Color.Navy.GetContrastingTextColor());
 		Assert.Equal(Color.Black, Color.Yellow.GetContrastingTextColor());
-		Assert.Equal("#FFED9564", Color.CornflowerBlue.GetHexName());
+		Assert.Equal("#FF6495ED", Color.CornflowerBlue.GetHexName());
 		Assert.Equal("Cornflower Blue", Color.CornflowerBlue.GetName());
-		Assert.Equal("#FF030201", new Color(1, 2, 3).GetName());
+		Assert.Equal("#FF010203", new Color(1, 2, 3).GetName());
 	}
 
 	[Fact]

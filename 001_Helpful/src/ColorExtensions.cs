@@ -16,7 +16,7 @@ namespace Helpful
 
 		public static string GetHexName(this Color color)
 		{
-			return "#" + color.PackedValue.ToString("X8");
+			return string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", color.A, color.R, color.G, color.B);
 		}
 	}
 
