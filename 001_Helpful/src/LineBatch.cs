@@ -521,7 +521,7 @@ namespace Helpful
 			public LineStyle(Color color)
 			{
 				this.color = color;
-				background = new Color(0f,0f,0f,0f);
+				background = Color.Transparent;
 				width = defaultWidth;
 			}
 
@@ -533,7 +533,7 @@ namespace Helpful
 			public LineStyle(Color color, float width)
 			{
 				this.color = color;
-				background = new Color(0f,0f,0f,0f);
+				background = Color.Transparent;
 				this.width = width;
 			}
 
