@@ -12,7 +12,7 @@ namespace Helpful
 			this.Y = y;
 		}
 		
-		public LayoutVector(Vector2 v) : this((LayoutScalar)(float)v.X, (LayoutScalar)(float)v.Y)
+		public LayoutVector(Vector2 v) : this((LayoutScalar)v.X, (LayoutScalar)v.Y)
 		{}
 		
 		public static implicit operator LayoutVector(Vector2 v)
@@ -33,8 +33,8 @@ namespace Helpful
 		public Vector2 Inside(Vector2 size)
 		{
 			return new Vector2(
-				(float)(size.X * this.X.relative + this.X.absolute),
-				(float)(size.Y * this.Y.relative + this.Y.absolute));
+				size.X * this.X.relative + this.X.absolute,
+				size.Y * this.Y.relative + this.Y.absolute);
 		}
 		
 		public Point Inside(Point size)
@@ -51,8 +51,8 @@ namespace Helpful
 			// Unlike the size overloads, this adds the rectangle's origin: X 50, Width 200,
 			// relative 0.5, absolute 10 gives 160.
 			return new Vector2(
-				(float)(bounds.X + bounds.Width * this.X.relative + this.X.absolute),
-				(float)(bounds.Y + bounds.Height * this.Y.relative + this.Y.absolute));
+				bounds.X + bounds.Width * this.X.relative + this.X.absolute,
+				bounds.Y + bounds.Height * this.Y.relative + this.Y.absolute);
 		}
 		
 		public override string ToString()
