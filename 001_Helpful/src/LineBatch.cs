@@ -13,7 +13,7 @@ namespace Helpful
 
 		private const int _approxLineCapacity = 1024;
 		private const int vertexBufferCapacity = 2048 * 4;
-		private const int indexBufferCapacity = 1024 * 18;
+		private const int indexBufferCapacity = _approxLineCapacity * 18;
 
 		private static readonly HalfVector2 capTop       = new HalfVector2(0.0f, 0.0f);
 		private static readonly HalfVector2 capBottom    = new HalfVector2(0.0f, 1.0f);
